@@ -55,6 +55,25 @@ namespace WindowsFormsApp1
         public Form1()
         {
             InitializeComponent();
+            //Mono 的 SerialPort 从不触发 DataReceived 事件，在 Mono 下用后台线程查看串口缓冲区，有数据时调用同一个处理函数
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                new Thread(() =>
+                {
+                    while (!IsDisposed)
+                    {
+                        try
+                        {
+                            if (serialPort1.IsOpen && serialPort1.BytesToRead > 0)
+                                SerialPort1_DataReceived(serialPort1, null);
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        Thread.Sleep(10);
+                    }
+                }) { IsBackground = true }.Start();
+            }
         }
         //关闭后退出所有进程，用于在Read函数超时抛出异常时也可强退
         protected override void OnClosing(CancelEventArgs e)
@@ -391,7 +410,14 @@ namespace WindowsFormsApp1
             ConnTimer.Stop();
             if (serialPort1.IsOpen)
             {
-                serialPort1.DiscardInBuffer();
+                try
+                {
+                    serialPort1.DiscardInBuffer();
+                }
+                catch (IOException)
+                {
+                    //设备已被拔出时无法清空缓冲区，直接关闭
+                }
                 serialPort1.Close();
             }
             setButtonEnable(false);
