@@ -104,18 +104,27 @@ namespace WindowsFormsApp1.Tests
         public void SaveWritesXlsxAndXls()
         {
             using (Form1 form = Start())
-            using (Dialogs dialogs = new Dialogs { Answer = DialogResult.No })
+            using (Dialogs dialogs = new Dialogs())
             {
+                //记下参数的 xdg-open 放在 PATH 最前面
+                string bin = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+                File.WriteAllText(bin + "/xdg-open", "#!/bin/sh\nprintf '%s\\n' \"$@\" > " + bin + "/opened\n");
+                Process.Start(new ProcessStartInfo("chmod", "+x " + bin + "/xdg-open") { UseShellExecute = false }).WaitForExit();
+                Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
                 Get<Button>(form, "SaveButton").PerformClick();
                 Assert.Equal(new[] { "No Data" }, dialogs.Texts);
                 Pick(form, Meter0);
                 Read(form, dialogs, "1", null);
                 foreach (string extension in new[] { ".xlsx", ".xls" })
                 {
-                    dialogs.SaveAs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + extension);
+                    //.xlsx 答“是”打开文件，.xls 答“否”
+                    dialogs.Answer = extension == ".xlsx" ? DialogResult.Yes : DialogResult.No;
+                    dialogs.SaveAs = Path.Combine(Path.GetTempPath(), "数据 " + Guid.NewGuid() + extension);
                     dialogs.Texts.Clear();
                     Get<Button>(form, "SaveButton").PerformClick();
                     Assert.Equal(new[] { "导出成功，是否立即打开？" }, dialogs.Texts);
+                    if (extension == ".xlsx")
+                        Assert.True(Pump(() => File.Exists(bin + "/opened") && File.ReadAllText(bin + "/opened") == dialogs.SaveAs + "\n"));
                     using (FileStream file = File.OpenRead(dialogs.SaveAs))
                     {
                         ISheet sheet = WorkbookFactory.Create(file).GetSheetAt(0);

@@ -1148,7 +1148,11 @@ namespace WindowsFormsApp1
                     }
                     if (MessageBox.Show("导出成功，是否立即打开？", "成功", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                     {
-                        Process.Start(path);
+                        //Mono 的 Process.Start 无法直接打开文档，交给 xdg-open 用系统默认程序打开
+                        if (Type.GetType("Mono.Runtime") != null)
+                            Process.Start("xdg-open", "\"" + path + "\"");
+                        else
+                            Process.Start(path);
                     }
                 }
             }
