@@ -155,6 +155,8 @@ namespace WindowsFormsApp1.Tests
         [Fact]
         public void ExitButtonEndsTheProgram()
         {
+            //先处理消息，让前面测试释放的窗体真正从 X 显示上关闭，下面只找得到子进程的“退出”
+            Application.DoEvents();
             Process program = Process.Start(new ProcessStartInfo("bash", string.Join(" ", Root + "/stubs/run.sh",
                 Root + "/src/C__winform_example_2/WindowsFormsApp1.Tests/meters/meter0.txt", "--", "mono", typeof(Form1).Assembly.Location)) { UseShellExecute = false });
             try
@@ -238,7 +240,7 @@ namespace WindowsFormsApp1.Tests
         }
 
         [Fact]
-        public void DeviceArrivalListsTheNewMeterAndConnects()
+        public void DeviceChangeListsAnArrivalAndDropsARemoval()
         {
             Process meter = null;
             try
@@ -253,6 +255,13 @@ namespace WindowsFormsApp1.Tests
                     SerialPort port = Get<SerialPort>(form, "serialPort1");
                     Assert.True(port.IsOpen);
                     Assert.Equal(port.PortName, Text(form, "ComTextBox"));
+                    //连着另一台时拔掉它，如 Windows 那样发来 DBT_DEVICEREMOVECOMPLETE
+                    Pick(form, Meter0);
+                    Unplug(meter);
+                    Call(form, "WndProc", Message.Create(form.Handle, 0x219, (IntPtr)0x8004, IntPtr.Zero));
+                    Assert.DoesNotContain(OwnMeter, Get<ComboBox>(form, "comports").Items.Cast<string>());
+                    Assert.Equal(new[] { Meter0, "串口打开", "通信成功" }, Status(form));
+                    Assert.True(port.IsOpen);
                 }
             }
             finally
