@@ -123,7 +123,7 @@ namespace WindowsFormsApp1.Tests
                     dialogs.Texts.Clear();
                     Get<Button>(form, "SaveButton").PerformClick();
                     Assert.Equal(new[] { "导出成功，是否立即打开？" }, dialogs.Texts);
-                    if (extension == ".xlsx")
+                    if (dialogs.Answer == DialogResult.Yes)
                         Assert.True(Pump(() => File.Exists(bin + "/opened") && File.ReadAllText(bin + "/opened") == dialogs.SaveAs + "\n"));
                     using (FileStream file = File.OpenRead(dialogs.SaveAs))
                     {
