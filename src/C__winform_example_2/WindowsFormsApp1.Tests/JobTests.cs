@@ -57,8 +57,11 @@ namespace WindowsFormsApp1.Tests
         [Fact]
         public void StartListsTheMetersAndConnectsTheFirst()
         {
+            //一个打不开的端口（普通文件不是终端）：启动时跳过它，照常列出电流表
+            File.WriteAllText("/dev/ttyUSB5", "");
             using (Form1 form = Start())
             {
+                File.Delete("/dev/ttyUSB5");
                 ComboBox ports = Get<ComboBox>(form, "comports");
                 Assert.Equal(new[] { Meter0, Meter1 }, ports.Items.Cast<string>().OrderBy(port => port));
                 Assert.Equal(new[] { (string)ports.Items[0], "串口打开", "通信成功" }, Status(form));
@@ -86,7 +89,7 @@ namespace WindowsFormsApp1.Tests
             {
                 Pick(form, Meter0);
                 Read(form, dialogs, "2", "3");
-                Assert.Equal(new[] { "NO.000002|1.5kA|990.9A|7.25mA|2024/04/19/10:45|79", "NO.000003|305mA|450.6mA|0.012A|2024/04/20/08:05|78" }, Rows(form));
+                Assert.Equal(new[] { "NO.000002|1.5kA|990.9A|7.25mA|2024/04/19/10:45|79", "NO.000003|305mA|450.6mA|1.2A|2024/04/20/08:05|78" }, Rows(form));
                 DataGridView grid = Get<DataGridView>(form, "DataGridView1");
                 Assert.Equal("NO.000003", grid.Rows[1].Cells["Groups"].Value);
                 Assert.Equal(new[] { "数据读取完毕" }, dialogs.Texts);

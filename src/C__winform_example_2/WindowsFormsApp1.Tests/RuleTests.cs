@@ -21,7 +21,7 @@ namespace WindowsFormsApp1.Tests
             using (Form1 form = new Form1())
             {
                 Func<int, string> decode = code => (string)Call(form, "dwjx", (byte)12, (byte)34, (byte)code);
-                Assert.Equal(new[] { "12.34kA", "1234A", "123.4A", "12.34A", "0.352A", "1234mA", "123.4mA", "12.34mA", "OL" },
+                Assert.Equal(new[] { "12.34kA", "1234A", "123.4A", "12.34A", "1.234A", "1234mA", "123.4mA", "12.34mA", "OL" },
                     new[] { 0x22, 0x30, 0x31, 0x32, 0x33, 0x40, 0x41, 0x42, 0x50 }.Select(decode));
                 Assert.Equal("OL", Call(form, "dwjx", (byte)100, (byte)0, (byte)0));
             }
@@ -80,6 +80,10 @@ namespace WindowsFormsApp1.Tests
                 Assert.Empty(sink.Request("0", "2"));
                 Assert.Empty(sink.Request("a", "2"));
                 Assert.Equal(new[] { "超出范围，最大组数为4请重新输入", "输入异常，请重新输入", "输入的最小值应大于0，请重新输入", "输入异常，请重新输入" }, sink.Dialogs.Texts);
+                //全部：电流表没有存储数据（0 组）时照样发出 1-0 组的请求
+                Set(sink.Form, "maxGroupNumber", 0);
+                Get<RadioButton>(sink.Form, "AllRadioButton").Checked = true;
+                Assert.Equal(new byte[] { 0xAA, 0, 0, 1, 0, 0, 0, 0x55 }, sink.Request("", ""));
             }
         }
 

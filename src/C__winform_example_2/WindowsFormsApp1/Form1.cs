@@ -184,8 +184,7 @@ namespace WindowsFormsApp1
                             connectStatus = 0;
                             Console.WriteLine("异常" + ex.ToString());
                             ClosePort();
-                            IsEnablePort();
-                            return;
+                            continue;
                         }
                     }
                 }
@@ -322,7 +321,7 @@ namespace WindowsFormsApp1
                 case (byte)0x32:
                     return (b1 + b2 / 100d).ToString() + "A";
                 case (byte)0x33:
-                    return (b1 / 1000d + b2 / 100d).ToString() + "A";
+                    return (b1 / 10d + b2 / 1000d).ToString() + "A";
                 case (byte)0x40:
                     return (b1 * 100 + b2).ToString() + "mA";
                 case (byte)0x41:
@@ -453,10 +452,10 @@ namespace WindowsFormsApp1
 
                 catch
                 {
+                    if (list.Contains(serialPort1.PortName))
+                        list.Remove(serialPort1.PortName);
                     if (list.Count == 0)
                     {
-                        if (list.Contains(serialPort1.PortName))
-                            list.Remove(serialPort1.PortName);
                         comports.Items.Clear();
                         comports.Items.AddRange(list.ToArray());
                         return;
@@ -804,7 +803,7 @@ namespace WindowsFormsApp1
                 this.Invoke(new EventHandler(delegate {
                     progressBar1.Minimum = 1;
                     progressBar1.Maximum = maxGroupNumber;
-                    progressBar1.Value = 1;
+                    progressBar1.Value = progressBar1.Minimum;
                     Value = progressBar1.Minimum;
                 }));
                 buffer[1] = 0x00;
