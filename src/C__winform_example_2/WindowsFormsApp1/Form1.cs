@@ -312,21 +312,21 @@ namespace WindowsFormsApp1
             }
             switch (data)
             {
-                case (byte)0x22:
+                case 0x22:
                     return (b1 + b2 / 100d).ToString()+"kA";
-                case (byte)0x30:
+                case 0x30:
                     return (b1 * 100 + b2).ToString() + "A";
-                case (byte)0x31:
+                case 0x31:
                     return (b1 * 10 + b2 / 10d).ToString() + "A";
-                case (byte)0x32:
+                case 0x32:
                     return (b1 + b2 / 100d).ToString() + "A";
-                case (byte)0x33:
+                case 0x33:
                     return (b1 / 10d + b2 / 1000d).ToString() + "A";
-                case (byte)0x40:
+                case 0x40:
                     return (b1 * 100 + b2).ToString() + "mA";
-                case (byte)0x41:
+                case 0x41:
                     return (b1 * 10 + b2 / 10d).ToString() + "mA";
-                case (byte)0x42:
+                case 0x42:
                     return (b1 + b2 / 100d).ToString() + "mA";
 
                 default:
@@ -1158,7 +1158,7 @@ namespace WindowsFormsApp1
         }
         private void ExportSheet(IWorkbook workbook,DataTable table,int count,int maxRowsPerSheet)
         {
-            int sheetCount = (int)count/maxRowsPerSheet;
+            int sheetCount = count/maxRowsPerSheet;
             int remainder = count % maxRowsPerSheet;
             remainder = (remainder > 0)?1:0;
             sheetCount = sheetCount + remainder;
