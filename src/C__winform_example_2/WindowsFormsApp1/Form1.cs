@@ -470,8 +470,7 @@ namespace WindowsFormsApp1
             try
             {
                 base.WndProc(ref m);
-                int WParam = m.Msg;
-                switch (WParam)
+                switch (m.Msg)
                 {
                     case WM_DEVICECHANGE:
                         {
@@ -847,9 +846,7 @@ namespace WindowsFormsApp1
                     Value = progressBar1.Minimum;
                 }));
 
-                int mix = MinTextBox.Text.Length;
-                int MAX = MaxTextBox.Text.Length;
-                switch (mix)
+                switch (MinTextBox.Text.Length)
                 {
                     case 1:
                         buffer[1] = 0x00;
@@ -882,7 +879,7 @@ namespace WindowsFormsApp1
                         buffer[3] = (byte)StringtoInt(MinTextBox.Text[4].ToString(), MinTextBox.Text[5].ToString());
                         break;
                 }
-                switch (MAX)
+                switch (MaxTextBox.Text.Length)
                 {
                     case 1:
                         buffer[4] = 0x00;
