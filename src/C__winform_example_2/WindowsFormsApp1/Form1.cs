@@ -364,10 +364,10 @@ namespace WindowsFormsApp1
                 Number_groups = "NO." + (Com_dataframe[15] > 9 ? Com_dataframe[15].ToString() : "0" + Com_dataframe[15].ToString())+
                             (Com_dataframe[16] > 9 ? Com_dataframe[16].ToString() : "0" + Com_dataframe[16].ToString())+
                             (Com_dataframe[17] > 9 ? Com_dataframe[17].ToString() : "0" + Com_dataframe[17].ToString());
-                date = "20" + Com_dataframe[10] + "/" + (Com_dataframe[11].ToString().Length != 1 ? Com_dataframe[11].ToString() : 0 + Com_dataframe[11].ToString()) + "/" +
-                    (Com_dataframe[12].ToString().Length != 1 ? Com_dataframe[12].ToString() : 0 + Com_dataframe[12].ToString()) + "/" +
-                    (Com_dataframe[13].ToString().Length != 1 ? Com_dataframe[13].ToString() : 0 + Com_dataframe[13].ToString()) + ":" +
-                    (Com_dataframe[14].ToString().Length != 1 ? Com_dataframe[14].ToString() : 0 + Com_dataframe[14].ToString());
+                date = "20" + Com_dataframe[10] + "/" + (Com_dataframe[11].ToString().Length != 1 ? Com_dataframe[11].ToString() : "0" + Com_dataframe[11].ToString()) + "/" +
+                    (Com_dataframe[12].ToString().Length != 1 ? Com_dataframe[12].ToString() : "0" + Com_dataframe[12].ToString()) + "/" +
+                    (Com_dataframe[13].ToString().Length != 1 ? Com_dataframe[13].ToString() : "0" + Com_dataframe[13].ToString()) + ":" +
+                    (Com_dataframe[14].ToString().Length != 1 ? Com_dataframe[14].ToString() : "0" + Com_dataframe[14].ToString());
                 electricity = Com_dataframe[18];
                 this.Invoke(new EventHandler(delegate {
                     DataRow dataRow = dataSet1.Tables[0].NewRow();
